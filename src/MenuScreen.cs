@@ -159,7 +159,7 @@ public class MenuScreen : MonoBehaviour {
 					if(pickTransform.name == "Race"){
 						GlobalClass.playMode = GlobalClass.GameMode.Race;
 						if(isInit){
-							CarScreen.carScreen.OnInit();
+							NameScreen.nameScreen.OnInit();
 							isInit = false;
 						}					
 						else{
@@ -176,7 +176,7 @@ public class MenuScreen : MonoBehaviour {
 					else if(pickTransform.name == "Time Trial"){
 						GlobalClass.playMode = GlobalClass.GameMode.Time_Trial;
 						if(isInit){
-							CarScreen.carScreen.OnInit();
+							NameScreen.nameScreen.OnInit();
 							isInit = false;
 						}					
 						else{
