@@ -40,5 +40,8 @@ public abstract class GameTest
 	// Whether the line shows in some of the next frames and not in others.
 	protected static bool Blinks(string line) => Enumerable.Range(0, 20).Select(_ => Do("wait 0.1").Contains(line)).Distinct().Count() == 2;
 
-	protected static void AssertShown(string[] screen, params string[] lines) => Assert.All(lines, line => Assert.Contains(line, screen));
+	protected static void AssertShown(string[] screen, params string[] lines)
+	{
+		foreach (string line in lines) Assert.Contains(line, screen);
+	}
 }
