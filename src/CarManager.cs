@@ -19,10 +19,10 @@ public class CarManager : MonoBehaviour {
 		DestroyCars();
 		PlayerCar.playerCar.ResetCar();
 		foreach(float speed in aiSpeeds){
-			GameObject car = new GameObject("AI Car");
-			car.AddComponent<NavBase>().speed = speed;
-			car.AddComponent<AudioSource>().clip = engineSound;
-			aiCars.Add(car.GetComponent<NavBase>());
+			NavBase car = new GameObject("AI Car").AddComponent<NavBase>();
+			car.speed = speed;
+			car.gameObject.AddComponent<AudioSource>().clip = engineSound;
+			aiCars.Add(car);
 		}
 		SetCarSounds(GlobalClass.SoundVoulme == 1);
 	}
