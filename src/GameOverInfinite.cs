@@ -43,7 +43,7 @@ public class GameOverInfinite : MonoBehaviour {
 
         distCovered.text = scoreObj.distCovered + " m";
         distBonus.text = distBonusInt.ToString();
-        coinsCollected.text = scoreObj.coinsCollected.ToString(); ;
+        coinsCollected.text = scoreObj.coinsCollected.ToString();
         coinsBonus.text = coinsBonusInt.ToString();
         healthBonus.text = healthBonusInt.ToString();
 

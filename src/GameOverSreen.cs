@@ -43,7 +43,7 @@ public class GameOverSreen : MonoBehaviour {
 			placementBonusInt = 2500;
 	   
        placementBonus.text = placementBonusInt.ToString();
-       coinsCollected.text = scoreObj.coinsCollected.ToString(); ;
+       coinsCollected.text = scoreObj.coinsCollected.ToString();
        coinsBonus.text = coinsBonusInt.ToString();
        healthBonus.text = healthBonusInt.ToString();
 	   
