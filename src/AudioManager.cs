@@ -29,6 +29,6 @@ public class AudioManager : MonoBehaviour {
 	}
 
 	public void PlayMuteBG(){
-		music.volume = GlobalClass.SoundVoulme;
+		music.volume = GlobalClass.SoundVolume;
 	}
 }

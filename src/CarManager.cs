@@ -24,7 +24,7 @@ public class CarManager : MonoBehaviour {
 			car.gameObject.AddComponent<AudioSource>().clip = engineSound;
 			aiCars.Add(car);
 		}
-		SetCarSounds(GlobalClass.SoundVoulme == 1);
+		SetCarSounds(GlobalClass.SoundVolume == 1);
 	}
 
 	void Update(){

@@ -41,8 +41,8 @@ public class GameplayScreen : MonoBehaviour {
 	
 	void Update(){
 	    if(GlobalClass.isGameRunning && Input.GetKeyDown(KeyCode.M)){
-	        if(GlobalClass.SoundVoulme == 1){
-	            GlobalClass.SoundVoulme = 0;
+	        if(GlobalClass.SoundVolume == 1){
+	            GlobalClass.SoundVolume = 0;
 				if(GlobalClass.playMode == GlobalClass.GameMode.Race){
 					CarManager.carManager.SetCarSounds(false);
 				}
@@ -51,7 +51,7 @@ public class GameplayScreen : MonoBehaviour {
 				}	            
 	        }
 	        else{
-	            GlobalClass.SoundVoulme = 1;
+	            GlobalClass.SoundVolume = 1;
 				if(GlobalClass.playMode == GlobalClass.GameMode.Race){
 					CarManager.carManager.SetCarSounds(true);
 				}

@@ -6,7 +6,7 @@ public static class GlobalClass {
 	public static bool isRaceStarted;
 	public static bool isPause;
 
-	public static int SoundVoulme = 1;
+	public static int SoundVolume = 1;
 
 	public static GameMode playMode;
 	public static int currentLap;

@@ -19,7 +19,7 @@ public class InfiniteGameplayManager : MonoBehaviour {
 		PlayerCar.playerCar.ResetCar();
 		timeLeft = startTime;
 		nextCheckPoint = checkPointDist;
-		SetCarSounds(GlobalClass.SoundVoulme == 1);
+		SetCarSounds(GlobalClass.SoundVolume == 1);
 	}
 
 	void Update(){

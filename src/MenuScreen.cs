@@ -101,7 +101,7 @@ public class MenuScreen : MonoBehaviour {
 		isUpdateInput = true;
 		transform.position = initPosition;
 		
-		if(GlobalClass.SoundVoulme == 1){
+		if(GlobalClass.SoundVolume == 1){
 			soundUI[0].SetActive(true);
 			soundUI[1].SetActive(false);
 		}
@@ -190,8 +190,8 @@ public class MenuScreen : MonoBehaviour {
 						iTween.MoveTo(gameObject, hashOpen);
 					}
 					else if(pickTransform.name == "Mute"){
-						if(GlobalClass.SoundVoulme == 1){
-							GlobalClass.SoundVoulme = 0;
+						if(GlobalClass.SoundVolume == 1){
+							GlobalClass.SoundVolume = 0;
 							
 							soundUI[1].SetActive(true);
 							soundUI[0].SetActive(false);
@@ -199,8 +199,8 @@ public class MenuScreen : MonoBehaviour {
 						AudioManager.audioManager.PlayMuteBG();
 					}
 					else if(pickTransform.name == "UnMute"){						
-						if(GlobalClass.SoundVoulme == 0){
-							GlobalClass.SoundVoulme = 1;
+						if(GlobalClass.SoundVolume == 0){
+							GlobalClass.SoundVolume = 1;
 							
 							soundUI[0].SetActive(true);
 							soundUI[1].SetActive(false);

@@ -16,7 +16,7 @@ public abstract class GameTest
 	{
 		Console.SetOut(output);
 		GlobalClass.isGameRunning = GlobalClass.isRaceStarted = GlobalClass.isPause = false;
-		GlobalClass.SoundVoulme = 1;
+		GlobalClass.SoundVolume = 1;
 		string file = prefs == null ? null : Path.GetTempFileName();
 		if (file != null) File.WriteAllText(file, prefs);
 		Program.Build(file);

@@ -42,11 +42,11 @@ public class MenuTests : GameTest
 	{
 		Start();
 		string[] screen = Do("click Mute");
-		Assert.Equal(0, GlobalClass.SoundVoulme);
+		Assert.Equal(0, GlobalClass.SoundVolume);
 		AssertShown(screen, "UnMute", "sound: Menu Music, volume 0");
 		Assert.DoesNotContain("Mute", screen);
 		screen = Do("click UnMute");
-		Assert.Equal(1, GlobalClass.SoundVoulme);
+		Assert.Equal(1, GlobalClass.SoundVolume);
 		AssertShown(screen, "Mute", "sound: Menu Music, volume 1");
 	}
 
@@ -56,7 +56,7 @@ public class MenuTests : GameTest
 		Start();
 		AssertShown(Do("click Credits", "wait 1"), "Credits", "Back");
 		Do("click Mute");
-		Assert.Equal(1, GlobalClass.SoundVoulme);
+		Assert.Equal(1, GlobalClass.SoundVolume);
 		Assert.DoesNotContain("Back", Do("click Back", "wait 1"));
 		AssertShown(Do("click Mute"), "UnMute");
 	}

@@ -76,7 +76,7 @@ public class RaceTests : GameTest
 	{
 		Play("Race");
 		string[] screen = Do("key M");
-		Assert.Equal(0, GlobalClass.SoundVoulme);
+		Assert.Equal(0, GlobalClass.SoundVolume);
 		AssertShown(screen, "sound: Game Music, volume 0");
 		Assert.DoesNotContain("sound: Engine, volume 1", screen);
 		screen = Do("key M");
